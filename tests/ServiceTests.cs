@@ -23,18 +23,18 @@ namespace CapIt.Tests
 
     public class AppSettingsServiceTests
     {
-        private static void Write(string? json)
+        private static AppSettings LoadFrom(string? json)
         {
             Directory.CreateDirectory(WindowSettingsService.SettingsDirectory);
             File.Delete(AppSettingsService.SettingsFilePath);
             if (json != null) File.WriteAllText(AppSettingsService.SettingsFilePath, json);
+            return AppSettingsService.Load();
         }
 
         [Fact]
         public void MissingFileGivesDefaults()
         {
-            Write(null);
-            var settings = AppSettingsService.Load();
+            var settings = LoadFrom(null);
             Assert.Equal(AppTheme.Lite, settings.GetTheme());
             Assert.False(settings.LaunchAtStartup);
         }
@@ -42,8 +42,7 @@ namespace CapIt.Tests
         [Fact]
         public void CorruptFileGivesDefaults()
         {
-            Write("{\"Theme\": 2, \"LaunchAtStartup\": tru");
-            var settings = AppSettingsService.Load();
+            var settings = LoadFrom("{\"Theme\": 2, \"LaunchAtStartup\": tru");
             Assert.Equal(AppTheme.Lite, settings.GetTheme());
             Assert.False(settings.LaunchAtStartup);
             Assert.Same(settings, AppSettingsService.Current);
@@ -52,8 +51,7 @@ namespace CapIt.Tests
         [Fact]
         public void ValidFileIsReadAndBecomesCurrent()
         {
-            Write("{\"Theme\": 2, \"LaunchAtStartup\": true}");
-            var settings = AppSettingsService.Load();
+            var settings = LoadFrom("{\"Theme\": 2, \"LaunchAtStartup\": true}");
             Assert.Equal(AppTheme.Dark, AppSettingsService.Current.GetTheme());
             Assert.True(settings.LaunchAtStartup);
             Assert.Same(settings, AppSettingsService.Current);
@@ -62,12 +60,17 @@ namespace CapIt.Tests
 
     public class WindowSettingsServiceTests
     {
+        private static WindowSettings LoadFrom(string json)
+        {
+            Directory.CreateDirectory(WindowSettingsService.SettingsDirectory);
+            File.WriteAllText(WindowSettingsService.SettingsFilePath, json);
+            return WindowSettingsService.Load();
+        }
+
         [Fact]
         public void CorruptFileGivesDefaults()
         {
-            Directory.CreateDirectory(WindowSettingsService.SettingsDirectory);
-            File.WriteAllText(WindowSettingsService.SettingsFilePath, "not json");
-            var settings = WindowSettingsService.Load();
+            var settings = LoadFrom("not json");
             Assert.Equal(1100, settings.Width);
             Assert.Equal(540, settings.Height);
         }
@@ -75,9 +78,7 @@ namespace CapIt.Tests
         [Fact]
         public void SizeOnlyFileKeepsNaNPosition()
         {
-            Directory.CreateDirectory(WindowSettingsService.SettingsDirectory);
-            File.WriteAllText(WindowSettingsService.SettingsFilePath, "{\"Width\": 800, \"Height\": 600}");
-            var settings = WindowSettingsService.Load();
+            var settings = LoadFrom("{\"Width\": 800, \"Height\": 600}");
             Assert.Equal(800, settings.Width);
             Assert.Equal(600, settings.Height);
             Assert.True(double.IsNaN(settings.Left) && double.IsNaN(settings.Top));
