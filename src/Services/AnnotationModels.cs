@@ -1,5 +1,3 @@
-using BitmapColor = System.Windows.Media.Color;
-
 namespace CapIt.Services
 {
     public enum AnnotationKind
