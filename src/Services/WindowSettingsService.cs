@@ -92,28 +92,21 @@ namespace CapIt.Services
         {
             // The minimum falls back to 320 x 240 when the window sets none; the maximum is the
             // whole virtual desktop spanning all monitors.
-            var w = Clamp(settings.Width, window.MinWidth > 0 ? window.MinWidth : 320, SystemParameters.VirtualScreenWidth);
-            var h = Clamp(settings.Height, window.MinHeight > 0 ? window.MinHeight : 240, SystemParameters.VirtualScreenHeight);
-            window.Width = w;
-            window.Height = h;
+            window.Width = Clamp(settings.Width, window.MinWidth > 0 ? window.MinWidth : 320, SystemParameters.VirtualScreenWidth);
+            window.Height = Clamp(settings.Height, window.MinHeight > 0 ? window.MinHeight : 240, SystemParameters.VirtualScreenHeight);
 
             if (!double.IsNaN(settings.Left) && !double.IsNaN(settings.Top))
             {
-                var left = settings.Left;
-                var top = settings.Top;
                 // Keeps at least 80 units of the window's top-left corner on the desktop, e.g. a
                 // desktop from 0 to 1920 wide allows Left up to 1840.
                 var maxLeft = SystemParameters.VirtualScreenLeft + SystemParameters.VirtualScreenWidth - 80;
                 var maxTop = SystemParameters.VirtualScreenTop + SystemParameters.VirtualScreenHeight - 80;
 
-                left = Clamp(left, SystemParameters.VirtualScreenLeft, maxLeft);
-                top = Clamp(top, SystemParameters.VirtualScreenTop, maxTop);
-
                 // Manual is needed or WPF ignores Left and Top and centres the window by its
                 // startup setting.
                 window.WindowStartupLocation = WindowStartupLocation.Manual;
-                window.Left = left;
-                window.Top = top;
+                window.Left = Clamp(settings.Left, SystemParameters.VirtualScreenLeft, maxLeft);
+                window.Top = Clamp(settings.Top, SystemParameters.VirtualScreenTop, maxTop);
             }
 
             // A saved Minimized state is not restored, so the app never opens hidden in the
