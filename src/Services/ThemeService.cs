@@ -136,7 +136,7 @@ namespace CapIt.Services
         {
             // The hex strings are #AARRGGBB; an unparsable string throws here and aborts the rest
             // of the theme, leaving the dictionary half updated.
-            r[key] = (SolidColorBrush)new BrushConverter().ConvertFrom(hex)!;
+            r[key] = new BrushConverter().ConvertFrom(hex);
         }
     }
 }
